@@ -1,0 +1,42 @@
+#pragma warning disable 1591
+
+namespace WCFSunat
+{
+    
+    using Newtonsoft.Json;
+
+
+    /// <summary>
+    /// Shape of one entry in Persona.DatosPerson. The JSON keys match the property names, so
+    /// renaming a property alone leaves the wire format unchanged.
+    /// </summary>
+    public class DatosPerson
+    {
+        /// <summary>
+        /// Because this is a long, a numeric string such as "01234567" arrives as 1234567 with its
+        /// leading zero dropped. Non-numeric text makes deserialization throw.
+        /// </summary>
+        [JsonProperty("DNI")] 
+        public long Dni { get; set; }
+
+        [JsonProperty("ApellidoPaterno")]
+        public string ApellidoPaterno { get; set; }
+
+        [JsonProperty("Nombres")]
+        public string Nombres { get; set; }
+
+        [JsonProperty("FechaNacimiento")]  
+        public string FechaNacimiento { get; set; }
+ 
+        /// <summary>
+        /// Also a long, so a text value here fails deserialization unless it is all digits.
+        /// </summary>
+        [JsonProperty("Sexo")]
+        public long Sexo { get; set; }
+     
+        [JsonProperty("ApellidoMaterno")]
+        public string ApellidoMaterno { get; set; }
+    }
+}
+
+#pragma warning restore 1591
