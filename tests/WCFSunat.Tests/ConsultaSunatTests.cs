@@ -1,4 +1,8 @@
+using System.Net;
+using System.ServiceModel;
+using System.Text;
 using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
 using Servidor;
 using WCFSunat.Clases;
 using Xunit;
@@ -104,6 +108,19 @@ namespace WCFSunat.Tests
         {
             Assert.Equal(0m, servicio.ObtenerTipoCambioSUNAT("2026-12-01").FactorCompra);
             Assert.Equal(0m, servicio.ObtenerTipoCambioSBS("25/12/2026").FactorVenta);
+        }
+
+        [Fact]
+        public void RutaJSON_ObtenerDatosRUC_PorElHost()
+        {
+            using (ServiceHost host = Program.AbrirServicio())
+            using (WebClient cliente = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                cliente.Headers[HttpRequestHeader.ContentType] = "application/json";
+                string respuesta = cliente.UploadString("http://127.0.0.1:8733/ConsultaSunat.svc/Obvifen/ObtenerDatosRUC", "{\"Token\": \"token\", \"RUC\": \"20512345671\"}");
+
+                Assert.Equal("COMERCIAL ANDINA DEL PERU S.A.C.", (string)JObject.Parse(respuesta)["razonSocial"]);
+            }
         }
     }
 }
