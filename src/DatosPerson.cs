@@ -13,11 +13,10 @@ namespace WCFSunat
     public class DatosPerson
     {
         /// <summary>
-        /// Because this is a long, a numeric string such as "01234567" arrives as 1234567 with its
-        /// leading zero dropped. Non-numeric text makes deserialization throw.
+        /// Kept as a string, so a DNI such as "01234567" keeps its leading zero.
         /// </summary>
         [JsonProperty("DNI")] 
-        public long Dni { get; set; }
+        public string Dni { get; set; }
 
         [JsonProperty("ApellidoPaterno")]
         public string ApellidoPaterno { get; set; }

@@ -11,7 +11,7 @@ namespace WCFSunat.Entities
     public class ConsultaDNI_Api
     {
         /// <summary>
-        /// The DNI is kept as a string, so leading zeros survive, unlike DatosPerson.Dni.
+        /// The DNI is kept as a string, so leading zeros survive.
         /// </summary>
         [JsonProperty("dni")]
         public string DNI { get; set; }

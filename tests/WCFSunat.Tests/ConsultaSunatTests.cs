@@ -62,6 +62,8 @@ namespace WCFSunat.Tests
             Assert.Equal("rosa.quispe@example.com", r.CorreoElectronico);
             Assert.Equal("ELENA MAMANI CCORI", r.MadreNombreCompleto);
             Assert.Equal("NUÑEZ", (await servicio.ObtenerDatosDNI("token", "07654321")).ApellidoPaterno);
+            Assert.Equal("07654321", Newtonsoft.Json.JsonConvert.DeserializeObject<Entities.Persona>(
+                "{\"DatosPerson\":[{\"DNI\":\"07654321\"}]}").DatosPerson[0].Dni);
         }
 
         [Fact]
