@@ -70,14 +70,14 @@ namespace WCFSunat.Clases
                 // hyphen inside a word is not split. Example: "AV. LIMA 123 LIMA - LIMA -
                 // MIRAFLORES" gives district MIRAFLORES, province LIMA and "AV. LIMA 123 LIMA"
                 // before them.
-                MatchCollection max = Regex.Matches(texto, @"\s+-\s*|\s*-\s+");
+                MatchCollection separadores = Regex.Matches(texto, @"\s+-\s*|\s*-\s+");
                 // With fewer than two separators, only the collapsed text comes back, as the base
                 // address, with no code.
-                if (max.Count < 2)
+                if (separadores.Count < 2)
                     return r;
 
-                Match matchUltimo = max[max.Count - 1];
-                Match matchPenultimo = max[max.Count - 2];
+                Match matchUltimo = separadores[separadores.Count - 1];
+                Match matchPenultimo = separadores[separadores.Count - 2];
 
                 int inicioProvincia = matchPenultimo.Index + matchPenultimo.Length;
                 int inicioDistrito = matchUltimo.Index + matchUltimo.Length;
