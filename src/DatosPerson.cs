@@ -28,7 +28,7 @@ namespace WCFSunat
         public string FechaNacimiento { get; set; }
  
         /// <summary>
-        /// Also a long, so a text value here fails deserialization unless it is all digits.
+        /// A long, so a text value here fails deserialization unless it is all digits.
         /// </summary>
         [JsonProperty("Sexo")]
         public long Sexo { get; set; }
